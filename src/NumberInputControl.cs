@@ -162,7 +162,7 @@ namespace NumberInputControl
         /// <summary>
         /// This adapts the signature of the colour-change event. Both arguments are ignored.
         /// </summary>
-        private void UpdateInputTextColor(Color arg0, TranstionStaus arg1)
+        private void UpdateInputTextColor(Color color, TranstionStaus status)
         {
             UpdateInputTextColor();
         }
@@ -184,15 +184,15 @@ namespace NumberInputControl
             if (root == null)
                 throw new ArgumentNullException(nameof(root));
 
-            var numberInput = root.AddComponentAndInitialize<NumberInputControl>();
+            var control = root.AddComponentAndInitialize<NumberInputControl>();
             // Plus and minus are mounted with the shared button factory. A missing factory throws
             // before any child is mounted.
             var btnFactory = DependencyInjection.Container.ResolveKeyed<IControlFactory>("UnityButton");
             if (btnFactory == null)
                 throw new NotFoundComponentException(nameof(btnFactory));
 
-            numberInput.BtnPlus = (UnityButton.UnityButton)btnFactory.Mount(numberInput.NumberInput.PlusGo);
-            numberInput.BtnMinus = (UnityButton.UnityButton)btnFactory.Mount(numberInput.NumberInput.MinusGo);
+            control.BtnPlus = (UnityButton.UnityButton)btnFactory.Mount(control.NumberInput.PlusGo);
+            control.BtnMinus = (UnityButton.UnityButton)btnFactory.Mount(control.NumberInput.MinusGo);
 
             var inputFactory = DependencyInjection.Container.ResolveKeyed<IControlFactory>("UnityInputField");
             if (inputFactory == null)
@@ -200,9 +200,9 @@ namespace NumberInputControl
 
             // The wrappers are cast to concrete types, so a factory registered under this key must
             // return UnityInputField.UnityInputField.
-            numberInput.Input = (UnityInputField.UnityInputField)inputFactory.Mount(numberInput.NumberInput.InputGo);
+            control.Input = (UnityInputField.UnityInputField)inputFactory.Mount(control.NumberInput.InputGo);
 
-            return numberInput;
+            return control;
         }
     }
 
@@ -240,7 +240,7 @@ namespace NumberInputControl
 
         protected override void OnApply(GameObject target)
         {
-            var numberInput = target.GetComponent<NumberInputControl>();
+            var control = target.GetComponent<NumberInputControl>();
             var btnSkinDefine = new ButtonSkinDefine();
             var btnSkin = new UnityButtonSkinSuite
             {
@@ -257,14 +257,14 @@ namespace NumberInputControl
             btnSkinDefine.Highlight = NumberInputSkinDefine.AddHighlight;
             btnSkinDefine.Pressed = NumberInputSkinDefine.AddPressed;
             btnSkinDefine.Normal = NumberInputSkinDefine.AddNormal;
-            RegisterAsSkin(numberInput.NumberInput.PlusGo, btnSkin);
+            RegisterAsSkin(control.NumberInput.PlusGo, btnSkin);
 
             // 减按钮
             btnSkinDefine.Disable = NumberInputSkinDefine.DecDisable;
             btnSkinDefine.Highlight = NumberInputSkinDefine.DecHighlight;
             btnSkinDefine.Pressed = NumberInputSkinDefine.DecPressed;
             btnSkinDefine.Normal = NumberInputSkinDefine.DecNormal;
-            RegisterAsSkin(numberInput.NumberInput.MinusGo, btnSkin);
+            RegisterAsSkin(control.NumberInput.MinusGo, btnSkin);
 
             var inputSkinDefine = new InputFieldSkinDefine
             {
@@ -273,12 +273,12 @@ namespace NumberInputControl
                 Disable = NumberInputSkinDefine.InputDisable,
                 Normal = NumberInputSkinDefine.InputNormal
             };
-            var input = new UnityInputFieldSkinSuite
+            var inputSkin = new UnityInputFieldSkinSuite
             {
                 DefaultIdentifier = DefaultIdentifier,
                 InputFieldSkinDefine = inputSkinDefine
             };
-            RegisterAsSkin(numberInput.NumberInput.InputGo, input);
+            RegisterAsSkin(control.NumberInput.InputGo, inputSkin);
         }
     }
 }

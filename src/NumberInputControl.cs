@@ -173,10 +173,8 @@ namespace NumberInputControl
     {
         public IControl Create()
         {
-            var creator = new NumberInputCreator();
-            var go = creator.Create();
             // The new hierarchy gets the same wiring as an existing object passed to Mount.
-            return Mount(go);
+            return Mount(new NumberInputCreator().Create());
         }
 
         public IControl Mount(GameObject root)

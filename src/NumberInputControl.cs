@@ -246,12 +246,13 @@ namespace NumberInputControl
                 ButtonSkinDefine = btnSkinDefine
             };
 
-            // 加按钮
-            btnSkinDefine.Disable = NumberInputSkinDefine.AddDisable;
             // The same define and suite objects serve both buttons. The plus states are assigned
             // and registered first, then all four fields are overwritten with the minus states
             // before the second registration. Keep each group of four complete so no state carries
             // over from the plus button.
+
+            // 加按钮
+            btnSkinDefine.Disable = NumberInputSkinDefine.AddDisable;
             btnSkinDefine.Highlight = NumberInputSkinDefine.AddHighlight;
             btnSkinDefine.Pressed = NumberInputSkinDefine.AddPressed;
             btnSkinDefine.Normal = NumberInputSkinDefine.AddNormal;

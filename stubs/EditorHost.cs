@@ -122,10 +122,10 @@ namespace Inspector.UI
 
         public Color DisableColor { get => colors[3]; set => Set(TranstionStaus.Disable, value); }
 
-        private void Set(TranstionStaus staus, Color color)
+        private void Set(TranstionStaus status, Color color)
         {
-            colors[(int)staus] = color;
-            OnColorChangeEvent.Invoke(color, staus);
+            colors[(int)status] = color;
+            OnColorChangeEvent.Invoke(color, status);
         }
     }
 }
